@@ -1,0 +1,13 @@
+namespace DALNEVO
+{
+    internal static class ApplicationConfiguration
+    {
+        public static void Initialize()
+        {
+            // Programın temel ayarlarını başlatır
+            System.Windows.Forms.Application.EnableVisualStyles();
+            System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+            System.Windows.Forms.Application.SetHighDpiMode(System.Windows.Forms.HighDpiMode.SystemAware);
+        }
+    }
+}
