@@ -7,7 +7,9 @@ namespace DALNEVO
             // Programın temel ayarlarını başlatır
             System.Windows.Forms.Application.EnableVisualStyles();
             System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+#if NET
             System.Windows.Forms.Application.SetHighDpiMode(System.Windows.Forms.HighDpiMode.SystemAware);
+#endif
         }
     }
 }
